@@ -1,0 +1,23 @@
+using MahApps.Metro.Controls;
+using System.ComponentModel.Composition;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace CALRITRA.Compagnons.VALMETOR.Views
+{
+    /// <summary>
+    /// Logique d'interaction pour ExceptionView.xaml
+    /// </summary>
+    [Export("PrintProcessingExceptionMessage", typeof(System.Windows.Window)), PartCreationPolicy(CreationPolicy.NonShared)]
+    public partial class ExceptionView : MetroWindow
+    {
+        /// <summary>
+        /// Exported as "PrintProcessingExceptionMessage" and created anew on every request; it
+        /// imports no view model, so whoever opens it must set its DataContext.
+        /// </summary>
+        public ExceptionView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Abp.Application.Services.Dto;
+
+namespace ZalbeTor.DoLI.DocumentLayouts.Dto
+{
+    /// <summary>
+    /// Adds an optional document class to the nullable Id from NullableIdDto.
+    /// </summary>
+    public class GetDocumentLayoutForEditInput : NullableIdDto
+    {
+        public System.Nullable<System.Guid> DocumentClassId { get; set; }
+
+        public GetDocumentLayoutForEditInput() { }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalbeTor.DoLI.SendingsServices
+{
+    /// <summary>
+    /// Empty here; ArchivingServiceEditDto maps to it.
+    /// </summary>
+    public class ArchivingService : SendingsService
+    {
+    }
+}
