@@ -115,6 +115,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Events
             {
                 PrintingDateTime = PrintingDateTime,
                 PrintingName = PrintingName,
+                PrintingUser = PrintingUser,
                 ProcedureName = ProcedureName,
                 PageFrom = PageFrom,
                 PageTo = PageTo,
