@@ -461,12 +461,12 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
                 // configuration.
                 actualPrinting = localActualPrinting ?? Moteur.ActualPrinting;
               }
-              // Always prints every job. WithMatchingProcedures prints only when no procedure
-              // reported the job as processed. WithActionsPerformed prints only when no action
-              // printed it and no printer request was rejected.
+              // Always prints every job. NoProcedurePerformed prints only when no procedure
+              // reported the job as processed. NoPrintingPerformed prints only when no action
+              // printed it and no printer request was rejected. Never prints none.
               if ((actualPrinting == ActualPrintingMode.Always) ||
-                  (actualPrinting == ActualPrintingMode.WithMatchingProcedures && !printingProcessed) ||
-                  (actualPrinting == ActualPrintingMode.WithActionsPerformed && !printingActionPerformed)) {
+                  (actualPrinting == ActualPrintingMode.NoProcedurePerformed && !printingProcessed) ||
+                  (actualPrinting == ActualPrintingMode.NoPrintingPerformed && !printingActionPerformed)) {
 
                 // A printer is asked for only when none is chosen yet or more than 5 seconds
                 // separate this job from the previous one. Otherwise the previous choice is

@@ -12,7 +12,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Utilities
     {
         #region Methods (public)
 
-        public static void CloseWindow(MetroWindow window, Boolean dialogResult)
+        public static void CloseWindow(this MetroWindow window, Boolean dialogResult)
         {
             if (!window.Dispatcher.CheckAccess())
             {

@@ -5,10 +5,10 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 
+using CALRITRA.Compagnons.Framework;
 using CALRITRA.Compagnons.Logging;
 using CALRITRA.Compagnons.VALMETOR.Events;
 using CALRITRA.Compagnons.VALMETOR.Interfaces;
-using CALRITRA.Compagnons.VALMETOR.Logging;
 using Localized = CALRITRA.Compagnons.VALMETOR.Localization;
 
 using PostSharp.Patterns.Diagnostics;
@@ -71,8 +71,10 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
         /// message's orientation, paper and copies overrides, so the message's requirements win
         /// over the printer defaults.
         /// </summary>
+        [Trace]
         public IPrintProcessingMessage Message
         {
+            get { return this.selectPrinterMessage; }
             set
             {
                 if (value == null)

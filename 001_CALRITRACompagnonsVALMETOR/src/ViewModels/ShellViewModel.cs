@@ -371,7 +371,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
                         if (servicesInitialized == false)
                         {
                             this.mailevaService.SetServiceParameters(
-                                directory: Global.Configuration.Maileva.Directory,
+                                directoryDocuments: Global.Configuration.Maileva.Directory,
                                 user: Global.Configuration.Maileva.User,
                                 password: Global.Configuration.Maileva.Password,
                                 senderAddressLine1: Global.Configuration.Maileva.SenderAddressLine1,
@@ -382,7 +382,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
                                 senderAddressLine6: Global.Configuration.Maileva.SenderAddressLine6,
                                 senderCountry: Global.Configuration.Maileva.SenderCountry,
                                 senderCountryCode: Global.Configuration.Maileva.SenderCountryCode,
-                                FTPServer: Global.Configuration.Maileva.FTPServer
+                                ftpServer: Global.Configuration.Maileva.FTPServer
                                 );
                         }
 
