@@ -6,5 +6,7 @@ namespace ZalbeTor.DoLI.SendingsServices
         /// Adds only the delivery method name limit to the inherited ones.
         /// </summary>
         public const int MaxDeliveryMethodNameLength = 64;
+
+        public string DeliveryMethodName { get; set; }
     }
 }

@@ -14,5 +14,11 @@ namespace ZalbeTor.DoLI.SendingsServices
         public const int MaxCryptedServicePasswordLength = 128;
         public const int MaxServiceFilePasswordLength = 64;
         public const int MaxCryptedServiceFilePasswordLength = 128;
+
+        public int Id { get; set; }
+
+        public string TypeName { get; set; }
+
+        public string Name { get; set; }
     }
 }

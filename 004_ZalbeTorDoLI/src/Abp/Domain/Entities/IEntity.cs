@@ -1,4 +1,4 @@
-namespace Abp.Domain.Entities
+namespace ZalbeTor.DoLI.AbpRepeats.Domain.Entities
 {
     /// <summary>
     /// Each implementer picks the type of Id through TPrimaryKey.

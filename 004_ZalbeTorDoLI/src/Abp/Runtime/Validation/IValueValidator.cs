@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Abp.Runtime.Validation
+namespace ZalbeTor.DoLI.AbpRepeats.Runtime.Validation
 {
     /// <summary>
     /// Represents a validator for Value in an <see cref="T:Abp.UI.Inputs.IInputType"/>.

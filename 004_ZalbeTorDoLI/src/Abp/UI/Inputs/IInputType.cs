@@ -1,7 +1,7 @@
 using Abp.Runtime.Validation;
 using System.Collections.Generic;
 
-namespace Abp.UI.Inputs
+namespace ZalbeTor.DoLI.AbpRepeats.UI.Inputs
 {
     /// <summary>
     /// Defines a native HTML input box.

@@ -1,4 +1,4 @@
-namespace Abp.Application.Services.Dto
+namespace ZalbeTor.DoLI.AbpRepeats.Application.Services.Dto
 {
     public interface IPagedResultRequest
     {

@@ -1,0 +1,9 @@
+namespace ZalbeTor.DoLI.Addresses.Dto
+{
+    /// <summary>
+    /// Address of an envelope or recipient being edited.
+    /// </summary>
+    public class AddressEditDto
+    {
+    }
+}

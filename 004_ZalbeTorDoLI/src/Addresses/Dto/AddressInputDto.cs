@@ -1,0 +1,9 @@
+namespace ZalbeTor.DoLI.Addresses.Dto
+{
+    /// <summary>
+    /// Address given with a new recipient or envelope.
+    /// </summary>
+    public class AddressInputDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalbeTor.DoLI.Addresses.Dto
+{
+    /// <summary>
+    /// Address shown in the sender and envelope lists.
+    /// </summary>
+    public class AddressListDto
+    {
+    }
+}

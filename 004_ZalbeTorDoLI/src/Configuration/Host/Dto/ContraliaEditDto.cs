@@ -1,0 +1,9 @@
+namespace ZalbeTor.DoLI.Configuration.Host.Dto
+{
+    /// <summary>
+    /// Host settings of the e-signature service.
+    /// </summary>
+    public class ContraliaEditDto
+    {
+    }
+}

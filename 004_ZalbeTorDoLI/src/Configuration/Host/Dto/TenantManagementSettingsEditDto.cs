@@ -1,0 +1,9 @@
+namespace ZalbeTor.DoLI.Configuration.Host.Dto
+{
+    /// <summary>
+    /// Host settings of tenant management.
+    /// </summary>
+    public class TenantManagementSettingsEditDto
+    {
+    }
+}

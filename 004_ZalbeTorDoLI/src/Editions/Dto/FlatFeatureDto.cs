@@ -1,0 +1,9 @@
+namespace ZalbeTor.DoLI.Editions.Dto
+{
+    /// <summary>
+    /// One feature of the flat list GetEditionForEditOutput returns.
+    /// </summary>
+    public class FlatFeatureDto
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalbeTor.DoLI.Sendings
+{
+    /// <summary>
+    /// Placeholder given with a new sending.
+    /// </summary>
+    public class SendingPlaceholder
+    {
+    }
+}

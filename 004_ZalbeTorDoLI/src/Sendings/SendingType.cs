@@ -1,0 +1,9 @@
+namespace ZalbeTor.DoLI.Sendings
+{
+    /// <summary>
+    /// Kind of sending. No file of this library names its members.
+    /// </summary>
+    public enum SendingType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalbeTor.DoLI.SendingsServices
+{
+    /// <summary>
+    /// Category of a sendings service. No file of this library names its members.
+    /// </summary>
+    public enum SendingServiceCategory
+    {
+    }
+}
