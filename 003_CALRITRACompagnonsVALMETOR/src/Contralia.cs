@@ -149,7 +149,7 @@ namespace CALRITRA.Compagnons.VALMETOR
                 throw new ArgumentNullException("distributorCode");
 
             if (string.IsNullOrWhiteSpace(providerReference))
-                throw new ArgumentNullException("supplierReference");
+                throw new ArgumentNullException("providerReference");
 
             // Login must run first because the request below needs _loginCookieContainer.
             Login();
@@ -424,7 +424,7 @@ namespace CALRITRA.Compagnons.VALMETOR
             request.AddParameter("urlSuccess", successUrl);
             request.AddParameter("urlFailure", failureUrl);
             request.AddParameter("validity", validity);
-            request.AddParameter("mailsubject ", mailSubject);
+            request.AddParameter("mailsubject", mailSubject);
             request.AddParameter("mailbody", mailBody);
 
             IRestResponse response = client.Execute(request);
