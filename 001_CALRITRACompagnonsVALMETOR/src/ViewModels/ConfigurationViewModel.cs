@@ -14,6 +14,7 @@ using CALRITRA.Compagnons.Framework.Security;
 using CALRITRA.Compagnons.VALMETOR.Interfaces;
 using CALRITRA.Compagnons.VALMETOR.Localization;
 using CALRITRA.Compagnons.VALMETOR.Models.IO;
+using CALRITRA.Compagnons.VALMETOR.ProceduresTraitement;
 using CALRITRA.Compagnons.VALMETOR.ServerService;
 using CALRITRA.Compagnons.VALMETOR.Utilities;
 using FejesJoco.Library.Windows;
