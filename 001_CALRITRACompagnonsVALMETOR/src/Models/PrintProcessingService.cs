@@ -4,6 +4,7 @@ using CALRITRA.Compagnons.VALMETOR.Interfaces;
 using CALRITRA.Compagnons.VALMETOR.Localization;
 using CALRITRA.Compagnons.VALMETOR.ProceduresTraitement;
 using CALRITRA.Compagnons.VALMETOR.ServerService;
+using CALRITRA.Compagnons.VALMETOR.TravauxImpression;
 using Prism.Events;
 using System;
 using System.Collections.Generic;
@@ -358,7 +359,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
             try {
               path = Path.GetDirectoryName(fileName);
               dir = Path.GetFileNameWithoutExtension(fileName);
-              notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.information,
+              notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.NewPrinting,
                            string.Format(Messages.PrintProcessing_NewPrinting, dir)));
               //NB : on recherche le fichier emf pour s'assurer que la lecture démarre avec des fichiers complets
               string fn = path + @"\" + dir + ".emf";
@@ -376,7 +377,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
                 continue;
               }
 
-              notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.detail,
+              notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.Processing,
                            string.Format(Messages.PrintProcessing_GetConfiguration, uriServerService)));
               getServerConfiguration();
             
@@ -384,7 +385,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
               // account to use.
               impersonate();
            
-              notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.detail,
+              notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.Processing,
                          string.Format(Messages.PrintProcessing_OpenPrintintJob, dir)));
               printJob = new TravailImpression(path, dir);
               messageContext.PrintingDateTime = printJob.DateHeure;
@@ -551,7 +552,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
           } while (loop);
 
           if (printingProcessed) {
-            notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.end,
+            notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.PrintingProcessed,
                                                           Messages.PrintProcessing_PrintingProcessed));
           }
         }
@@ -808,7 +809,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
       messageContext.Variables.Clear();
       messageContext.Actions.Clear();
 
-      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.begin,
+      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.ProcedureStarted,
                                                     String.Format(Messages.PrintProcessing_ProcedureStarted, procedure.Nom)));
     }
 
@@ -819,7 +820,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
     /// <param name="printJob">Print job</param>
     /// <param name="message">Message</param>
     private void procedure_ProcedureInProgress(ProcedureTraitement procedure, TravailImpression printJob, string message) {
-      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.detail, message));
+      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.Processing, message));
     }
 
     /// <summary>
@@ -832,7 +833,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
     /// <param name="documents">Documents</param>
     private ProcedureTraitement.ErrorResult procedure_ProcedureErrorOccurred(ProcedureTraitement procedure, TravailImpression printJob, Exception exception, List<KeyValuePair<string, string>> variables, int documents) {
       // Error handlers refresh the context before asking. A null reply maps to Exit, Retry to
-      // Retry, Continue to Continue, Cancel to Exit, and any other answer to NoResult.
+      // Retry, Ignore to Continue, Abort to Exit, and any other answer to NoResult.
       messageContext.Documents = documents;
       messageContext.Variables.Clear();
       messageContext.Variables.AddRange(variables
@@ -847,10 +848,10 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
         case PrintProcessingExceptionMessage.ExceptionResult.Retry: {
             return ProcedureTraitement.ErrorResult.Retry;
           }
-        case PrintProcessingExceptionMessage.ExceptionResult.Continue: {
+        case PrintProcessingExceptionMessage.ExceptionResult.Ignore: {
             return ProcedureTraitement.ErrorResult.Continue;
           }
-        case PrintProcessingExceptionMessage.ExceptionResult.Cancel: {
+        case PrintProcessingExceptionMessage.ExceptionResult.Abort: {
             return ProcedureTraitement.ErrorResult.Exit;
           }
         default: {
@@ -874,7 +875,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
       messageContext.Variables.Clear();
       messageContext.Actions.Clear();
       // The count is reported first, then the context is reset for the next procedure.
-      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.procedureDocumentsProcessed,
+      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.ProcedureCompleted,
                                                   String.Format(Messages.PrintProcessing_ProcedureCompleted, messageContext.Documents)));
       messageContext.Documents = 0;
       messageContext.ProcedureName = "";
@@ -913,7 +914,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
                                           .Select(v => new PrintProcessingVariable(v.Key, v.Value)));
       messageContext.Actions.Clear();
 
-      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.beginInformation,
+      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.NewDocument,
                                                     String.Format(Messages.PrintProcessing_NewDocument, pageFrom, pageTo)));
     }
 
@@ -931,7 +932,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
                                           .Select(v => new PrintProcessingVariable(v.Key, v.Value)));
       messageContext.Actions.Add(new PrintProcessingAction(action.ToString(), action.Description));
 
-      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.beginDetail,
+      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.ActionStarted,
                                                     String.Format(Messages.PrintProcessing_ActionStarted,
                                                                   action.Description.Trim() == "" ? action.ToString() : action.ToString() + " - " + action.Description)));
     }
@@ -950,7 +951,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
         // Progress is attached to the last action started, and only if one exists.
         messageContext.Actions.Last().ProgressMessages.Add(DateTime.Now.ToString("ddMMyyyyhhmmssmmmfffffff") + " " + message);
       }
-      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.detail, message));
+      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.Processing, message));
     }
 
     /// <summary>
@@ -964,7 +965,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
       if (messageContext.Actions.Count > 0) {
         messageContext.Actions.Last().EndedAt = DateTime.Now;
       }
-      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.endedDetail, Messages.PrintProcessing_ActionCompleted));
+      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.ActionCompleted, Messages.PrintProcessing_ActionCompleted));
 
       // Feeds the WithActionsPerformed printing mode.
       if (action.PrintingPerformed == true) {
@@ -996,10 +997,10 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
         case PrintProcessingExceptionMessage.ExceptionResult.Retry: {
             return ProcedureTraitement.ErrorResult.Retry;
           }
-        case PrintProcessingExceptionMessage.ExceptionResult.Continue: {
+        case PrintProcessingExceptionMessage.ExceptionResult.Ignore: {
             return ProcedureTraitement.ErrorResult.Continue;
           }
-        case PrintProcessingExceptionMessage.ExceptionResult.Cancel: {
+        case PrintProcessingExceptionMessage.ExceptionResult.Abort: {
             return ProcedureTraitement.ErrorResult.Exit;
           }
         default: {
@@ -1031,10 +1032,10 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
         case PrintProcessingExceptionMessage.ExceptionResult.Retry: {
             return ProcedureTraitement.ErrorResult.Retry;
           }
-        case PrintProcessingExceptionMessage.ExceptionResult.Continue: {
+        case PrintProcessingExceptionMessage.ExceptionResult.Ignore: {
             return ProcedureTraitement.ErrorResult.Continue;
           }
-        case PrintProcessingExceptionMessage.ExceptionResult.Cancel: {
+        case PrintProcessingExceptionMessage.ExceptionResult.Abort: {
             return ProcedureTraitement.ErrorResult.Exit;
           }
         default: {
@@ -1055,7 +1056,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
       messageContext.Variables.Clear();
       messageContext.Variables.AddRange(variables
                                           .Select(v => new PrintProcessingVariable(v.Key, v.Value)));
-      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.endedInformation, Messages.PrintProcessing_DocumentProcessed));
+      notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.DocumentProcessed, Messages.PrintProcessing_DocumentProcessed));
     }
 
     /// <summary>

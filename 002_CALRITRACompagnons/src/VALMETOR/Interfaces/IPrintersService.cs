@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using CALRITRA.Compagnons.VALMETOR.Events;
+using CALRITRA.Compagnons.VALMETOR.TravauxImpression;
 
 
 namespace CALRITRA.Compagnons.VALMETOR.Interfaces
