@@ -52,7 +52,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
             };
             p.ActionInProgress += (pr, job, from, to, a, m) => log.Add("ActionInProgress");
             p.ActionEnded += (pr, job, from, to, a) => log.Add($"ActionEnded {from}-{to} {a.PrintingAction} {a.PrintingPerformed}");
-            p.ActionErrorOccurred += (pr, job, from, to, a, e, v) => { log.Add($"ActionErrorOccurred {from}-{to}"); return actionError; };
+            p.ActionErrorOccurred += (pr, job, from, to, a, e, v) => { log.Add($"ActionErrorOccurred {from}-{to} {e.GetType().Name}"); return actionError; };
             p.DocumentErrorOccurred += (pr, job, from, to, e, v) => { log.Add("DocumentErrorOccurred"); return Result.NoResult; };
             p.DocumentProcessed += (pr, job, from, to, v) => log.Add($"DocumentProcessed {from}-{to}");
             p.ProcedureErrorOccurred += (pr, job, e, v, documents) => { log.Add("ProcedureErrorOccurred"); return Result.NoResult; };
@@ -112,18 +112,18 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
             };
             using (TravailImpression job = Job("Facture", 2))
                 Assert.True(Load(blankThenRejected, Result.Retry).Executer(job));
-            Assert.Equal(new[] { "ActionInProgress", "ActionErrorOccurred 1-2", "InteractionRequested 1-2 Compta 1", "ActionEnded 1-2 True False", "DocumentProcessed 1-2", "ProcedureEnded 1" },
+            Assert.Equal(new[] { "ActionInProgress", "ActionErrorOccurred 1-2 ArgumentException", "InteractionRequested 1-2 Compta 1", "ActionEnded 1-2 True False", "DocumentProcessed 1-2", "ProcedureEnded 1" },
                          log.Skip(5));
 
             log.Clear();
             using (TravailImpression job = Job("Facture", 2))
                 Assert.True(Load(parameters => { parameters["PrinterName"] = ""; return Interaction.Accepted; }, Result.Continue).Executer(job));
-            Assert.Equal(new[] { "ActionInProgress", "ActionErrorOccurred 1-2", "DocumentProcessed 1-2", "ProcedureEnded 1" }, log.Skip(5));
+            Assert.Equal(new[] { "ActionInProgress", "ActionErrorOccurred 1-2 ArgumentException", "DocumentProcessed 1-2", "ProcedureEnded 1" }, log.Skip(5));
 
             log.Clear();
             using (TravailImpression job = Job("Facture", 2))
                 Assert.Throws<AbortedPrintJobException>(() => Load(parameters => { parameters["PrinterName"] = ""; return Interaction.Accepted; }, Result.Exit).Executer(job));
-            Assert.Equal("ActionErrorOccurred 1-2", log.Last());
+            Assert.Equal("ActionErrorOccurred 1-2 ArgumentException", log.Last());
         }
 
         [Fact]
