@@ -431,6 +431,11 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
                   message.Procedures.Add(new PrintProcessingSelectProceduresMessage.TargetProcedure(p));
                 });
                 message = askClient(message) as PrintProcessingSelectProceduresMessage;
+                // A null reply, as sent by an abort, leaves the retry loop directly, as for the
+                // printer question below.
+                if (message == null) {
+                  break;
+                }
 
                 foreach (PrintProcessingSelectProceduresMessage.TargetProcedure targetProcedure in
                                                                                      message.Procedures
