@@ -21,6 +21,12 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
 
         public ContraliaStandIn()
         {
+            // RestSharp encodes query strings with HttpUtility; under Mono its first use reads the
+            // encoder from the web configuration, which switches ConfigurationManager to the web
+            // configuration for the whole AppDomain and hides the test assembly's App.config (the
+            // ServerService client endpoints PrintProcessingTests need). A set encoder skips that.
+            System.Web.Util.HttpEncoder.Current = new System.Web.Util.HttpEncoder();
+
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;

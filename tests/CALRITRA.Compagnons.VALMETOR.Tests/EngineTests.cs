@@ -12,6 +12,7 @@ using Result = CALRITRA.Compagnons.VALMETOR.ProceduresTraitement.ProcedureTraite
 
 namespace CALRITRA.Compagnons.VALMETOR.Tests
 {
+    [Collection("Moteur")]
     public class EngineTests : IDisposable
     {
         private const string Procedure =
