@@ -5,9 +5,14 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using CALRITRA.Compagnons.Framework;
 using CALRITRA.Compagnons.Framework.Interaction;
+using CALRITRA.Compagnons.VALMETOR.Events;
+using CALRITRA.Compagnons.VALMETOR.Localization;
+using CALRITRA.Compagnons.VALMETOR.Models;
 using CALRITRA.Compagnons.VALMETOR.Models.IO;
+using Prism.Events;
 using Xunit;
 
 namespace CALRITRA.Compagnons.VALMETOR.Tests
@@ -79,6 +84,24 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
             var closedPort = Client(LoopbackFtpServer.FreePort(), LoopbackFtpServer.Password);
             Assert.Throws<WebException>(() => closedPort.Open());
             closedPort.Close();
+        }
+
+        [Fact]
+        public async Task ClientPrinterInstallPublishesItsProgressUpTo100AndRefusesABlankName()
+        {
+            var events = new EventAggregator();
+            var ended = new TaskCompletionSource<ClientPrinterInstallProgress>();
+            events.GetEvent<ClientPrinterInstallEvent>().Subscribe(p => { if (p.Percent == 100) ended.TrySetResult(p); });
+
+            using (var clientPrinter = new ClientPrinterModel(new PrintersService(), events))
+            {
+                await clientPrinter.InstallAsync("VALMETOR");
+                Assert.True(ended.Task.Wait(10000));
+                Assert.Equal(PrintersServiceMessages.InstallationEnded, ended.Task.Result.Title);
+                Assert.False(ended.Task.Result.Error);
+
+                Assert.StartsWith(Messages.ArgumentException_IsNullOrEmpty, (await Assert.ThrowsAsync<ArgumentException>(() => clientPrinter.InstallAsync(" "))).Message);
+            }
         }
 
         [Fact]
