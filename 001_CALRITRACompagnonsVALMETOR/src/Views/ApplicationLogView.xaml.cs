@@ -22,5 +22,13 @@ namespace CALRITRA.Compagnons.VALMETOR.Views
         {
             set { DataContext = value; }
         }
+
+        /// <summary>
+        /// The view model releases its query when the window closes.
+        /// </summary>
+        private void ApplicationLogView_Closed(object sender, System.EventArgs e)
+        {
+            ((ApplicationLogViewModel)DataContext).DisposeCommand.Execute(null);
+        }
     }
 }

@@ -1,3 +1,5 @@
+using CALRITRA.Compagnons.VALMETOR.Events;
+using CALRITRA.Compagnons.VALMETOR.ViewModels;
 using MahApps.Metro.Controls;
 using System.ComponentModel.Composition;
 using System.Windows;
@@ -18,6 +20,16 @@ namespace CALRITRA.Compagnons.VALMETOR.Views
         public ExceptionView()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Retry, Ignore and Abort each carry their result in Tag: it becomes the message's Result
+        /// and the dialog closes.
+        /// </summary>
+        private void ResultButton_Click(object sender, RoutedEventArgs e)
+        {
+            ((PrintProcessingExceptionMessage)((ExceptionViewModel)DataContext).Message).Result = (PrintProcessingExceptionMessage.ExceptionResult)((Button)sender).Tag;
+            DialogResult = true;
         }
     }
 }

@@ -19,5 +19,18 @@ namespace CALRITRA.Compagnons.VALMETOR.Views
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// The button's command runs as well; these only close the dialog with its result.
+        /// </summary>
+        private void ValidateButton_Click(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
+
+        private void CancelButton_Click(object sender, RoutedEventArgs e)
+        {
+            DialogResult = false;
+        }
     }
 }

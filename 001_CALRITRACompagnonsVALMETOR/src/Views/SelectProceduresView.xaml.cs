@@ -19,5 +19,19 @@ namespace CALRITRA.Compagnons.VALMETOR.Views
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// Validate keeps the choices made in the grid, cancel's command untargets them; both
+        /// close the dialog with its result.
+        /// </summary>
+        private void ValidateButton_Click(object sender, RoutedEventArgs e)
+        {
+            DialogResult = true;
+        }
+
+        private void CancelButton_Click(object sender, RoutedEventArgs e)
+        {
+            DialogResult = false;
+        }
     }
 }
