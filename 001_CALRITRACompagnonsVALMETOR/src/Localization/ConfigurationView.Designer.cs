@@ -406,6 +406,12 @@ namespace CALRITRA.Compagnons.VALMETOR.Localization {
             }
         }
         
+        public static string ShowPasswords_CheckBox {
+            get {
+                return ResourceManager.GetString("ShowPasswords_CheckBox", resourceCulture);
+            }
+        }
+        
         public static string Window_Title {
             get {
                 return ResourceManager.GetString("Window_Title", resourceCulture);

@@ -208,6 +208,42 @@ namespace CALRITRA.Compagnons.VALMETOR.Localization {
             }
         }
         
+        public static string SelectProcedures_CheckAllButton {
+            get {
+                return ResourceManager.GetString("SelectProcedures_CheckAllButton", resourceCulture);
+            }
+        }
+        
+        public static string SelectProcedures_ProcedureColumnHeader {
+            get {
+                return ResourceManager.GetString("SelectProcedures_ProcedureColumnHeader", resourceCulture);
+            }
+        }
+        
+        public static string SelectProcedures_UncheckAllButton {
+            get {
+                return ResourceManager.GetString("SelectProcedures_UncheckAllButton", resourceCulture);
+            }
+        }
+        
+        public static string SelectProcedures_WindowTitle {
+            get {
+                return ResourceManager.GetString("SelectProcedures_WindowTitle", resourceCulture);
+            }
+        }
+        
+        public static string Shell_ApplicationLogMenuItem {
+            get {
+                return ResourceManager.GetString("Shell_ApplicationLogMenuItem", resourceCulture);
+            }
+        }
+        
+        public static string Shell_ConfigurationMenuItem {
+            get {
+                return ResourceManager.GetString("Shell_ConfigurationMenuItem", resourceCulture);
+            }
+        }
+        
         public static string Shell_InitializingDatabase {
             get {
                 return ResourceManager.GetString("Shell_InitializingDatabase", resourceCulture);
@@ -223,6 +259,12 @@ namespace CALRITRA.Compagnons.VALMETOR.Localization {
         public static string Shell_LoadingConfiguration {
             get {
                 return ResourceManager.GetString("Shell_LoadingConfiguration", resourceCulture);
+            }
+        }
+        
+        public static string Shell_QuitMenuItem {
+            get {
+                return ResourceManager.GetString("Shell_QuitMenuItem", resourceCulture);
             }
         }
         

@@ -76,6 +76,12 @@ namespace CALRITRA.Compagnons.VALMETOR.Localization {
             }
         }
         
+        public static string ShowPassword_CheckBox {
+            get {
+                return ResourceManager.GetString("ShowPassword_CheckBox", resourceCulture);
+            }
+        }
+        
         public static string Window_Title {
             get {
                 return ResourceManager.GetString("Window_Title", resourceCulture);
