@@ -59,7 +59,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
             }
             else if (reportMessage != null && reportMessage.Type == PrintProcessingReportMessage.ReportType.ProcedureCompleted)
             {
-                printProcessingEvent = new PrintProcessingEvent() { Type = EventType.ProcedureCompleted, Caption = String.Format(Messages.ApplicationLog_ProcedureCompleted, message.Context.Documents) };
+                printProcessingEvent = new PrintProcessingEvent() { Type = EventType.ProcedureCompleted, Caption = Messages.ApplicationLog_ProcedureCompleted };
             }
             else if (exceptionMessage != null)
             {

@@ -110,7 +110,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models.Maileva
                 else if (message.ControlOneness && db.Set<Request>().Any(r => r.Reference == message.Reference))
                 {
                     request.Status = RequestStatus.AlreadySent;
-                    request.Error = String.Format(Messages.Maileva_RequestAlreadySent, message.Reference);
+                    request.Error = Messages.Maileva_RequestAlreadySent;
                 }
                 batch.Requests.Add(request);
 
