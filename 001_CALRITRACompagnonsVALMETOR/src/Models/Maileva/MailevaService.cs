@@ -18,7 +18,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models.Maileva
     {
         #region Fields
 
-        private string directory;
+        private string directoryDocuments;
         private string user;
         private string password;
         private string senderAddressLine1;
@@ -35,12 +35,12 @@ namespace CALRITRA.Compagnons.VALMETOR.Models.Maileva
 
         #region Methods
 
-        public void SetServiceParameters(string directory,
+        public void SetServiceParameters(string directoryDocuments,
                                          string user, string password,
                                          string senderAddressLine1, string senderAddressLine2, string senderAddressLine3, string senderAddressLine4, string senderAddressLine5, string senderAddressLine6, string senderCountry, string senderCountryCode,
-                                         FTPServer FTPServer)
+                                         FTPServer ftpServer)
         {
-            this.directory = directory;
+            this.directoryDocuments = directoryDocuments;
             this.user = user;
             this.password = password;
             this.senderAddressLine1 = senderAddressLine1;
@@ -51,7 +51,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models.Maileva
             this.senderAddressLine6 = senderAddressLine6;
             this.senderCountry = senderCountry;
             this.senderCountryCode = senderCountryCode;
-            this.ftpServer = FTPServer;
+            this.ftpServer = ftpServer;
         }
 
         /// <summary>

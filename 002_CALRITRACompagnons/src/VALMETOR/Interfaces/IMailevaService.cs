@@ -9,10 +9,10 @@ namespace CALRITRA.Compagnons.VALMETOR.Interfaces
         /// Must be called before RegisterRequest; the sender address is given as six lines plus
         /// country and country code.
         /// </summary>
-        void SetServiceParameters(string directory,
+        void SetServiceParameters(string directoryDocuments,
                                   string user, string password,
                                   string senderAddressLine1, string senderAddressLine2, string senderAddressLine3, string senderAddressLine4, string senderAddressLine5, string senderAddressLine6, string senderCountry, string senderCountryCode,
-                                  FTPServer FTPServer);
+                                  FTPServer ftpServer);
 
         void RegisterRequest(PrintProcessingMailevaMessage message);
     }
