@@ -168,10 +168,11 @@ namespace CALRITRA.Compagnons.VALMETOR.Database
 			foreach (PropertyInfo property in entity.GetType().GetProperties().Where(p => p.PropertyType == typeof(string)))
 			{
 				int length = 0;
-				// The store type is looked up as the declaring CLR type name plus "s", e.g. Event
-				// gives Events and Batch gives Batchs; a property declared on a base type uses the
+				// The store type is looked up under the declaring CLR type name, as Code First names
+				// it (Event, Batch), or that name plus "s" (the derived PrintProcessingEvent's own
+				// table gives PrintProcessingEvents); a property declared on a base type uses the
 				// base type's name. With no match the property is skipped.
-				EntityType entityType = entityTypes.Where(e => e.Name == property.DeclaringType.Name + "s").Select(e => e).FirstOrDefault();
+				EntityType entityType = entityTypes.Where(e => e.Name == property.DeclaringType.Name || e.Name == property.DeclaringType.Name + "s").Select(e => e).FirstOrDefault();
 				if (entityType != null)
 				{
 					EdmProperty edmProperty = entityType.Properties.Where(p => p.Name == property.Name).FirstOrDefault();
