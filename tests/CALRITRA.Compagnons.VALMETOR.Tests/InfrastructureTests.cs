@@ -96,9 +96,9 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
             using (var clientPrinter = new ClientPrinterModel(new PrintersService(), events))
             {
                 await clientPrinter.InstallAsync("VALMETOR");
-                Assert.True(ended.Task.Wait(10000));
-                Assert.Equal(PrintersServiceMessages.InstallationEnded, ended.Task.Result.Title);
-                Assert.False(ended.Task.Result.Error);
+                Assert.Same(ended.Task, await Task.WhenAny(ended.Task, Task.Delay(10000)));
+                Assert.Equal(PrintersServiceMessages.InstallationEnded, (await ended.Task).Title);
+                Assert.False((await ended.Task).Error);
 
                 Assert.StartsWith(Messages.ArgumentException_IsNullOrEmpty, (await Assert.ThrowsAsync<ArgumentException>(() => clientPrinter.InstallAsync(" "))).Message);
             }
