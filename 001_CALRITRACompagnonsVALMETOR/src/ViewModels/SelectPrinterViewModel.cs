@@ -9,6 +9,7 @@ using CALRITRA.Compagnons.Framework;
 using CALRITRA.Compagnons.Logging;
 using CALRITRA.Compagnons.VALMETOR.Events;
 using CALRITRA.Compagnons.VALMETOR.Interfaces;
+using CALRITRA.Compagnons.VALMETOR.Logging;
 using Localized = CALRITRA.Compagnons.VALMETOR.Localization;
 
 using PostSharp.Patterns.Diagnostics;
