@@ -8,8 +8,8 @@ using System.Reflection;
 namespace CALRITRA.Compagnons.VALMETOR.Tests
 {
     /// <summary>
-    /// Builds the Contralia stand-in (stubs/ContraliaService; `dotnet test` builds only the test
-    /// projects), starts it on a free loopback port for the tests of one class, and stops it afterwards.
+    /// Starts the Contralia stand-in (stubs/ContraliaService, built with the test project) on a free
+    /// loopback port for the tests of one class, and stops it afterwards.
     /// </summary>
     public sealed class ContraliaStandIn : IDisposable
     {
@@ -37,13 +37,6 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
             string configuration = typeof(ContraliaStandIn).Assembly.GetCustomAttribute<AssemblyConfigurationAttribute>().Configuration;
             string project = Path.Combine(root, "stubs", "ContraliaService");
-            using (var build = Process.Start(new ProcessStartInfo("dotnet", "build \"" + project + "\" -c " + configuration + " --nologo -v q") { UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                string output = build.StandardOutput.ReadToEnd();
-                build.WaitForExit();
-                if (build.ExitCode != 0)
-                    throw new InvalidOperationException("The Contralia stand-in did not build:\n" + output);
-            }
             string dll = Path.Combine(project, "bin", configuration, "net10.0", "ContraliaService.dll");
 
             _process = Process.Start(new ProcessStartInfo("dotnet", "\"" + dll + "\" --urls " + Url + " --user " + User + " --password " + Password)
