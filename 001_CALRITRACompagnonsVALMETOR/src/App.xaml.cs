@@ -46,7 +46,7 @@ namespace CALRITRA.Compagnons.VALMETOR
             _ = containerRegistry.Register<Interfaces.IMailevaService, Models.Maileva.MailevaService>();
             _ = containerRegistry.Register<Interfaces.IPrintersService, Models.PrintersService>();
             _ = containerRegistry.Register<Interfaces.ILoggingService, Models.LoggingService>();
-            _ = containerRegistry.Register<Interfaces.IPrintProcessingService, Models.PrintProcessingService>();
+            _ = containerRegistry.RegisterSingleton<Interfaces.IPrintProcessingService, Models.PrintProcessingService>();
             _ = containerRegistry.Register<Framework.UI.IViewFactory, Framework.UI.ViewFactory>();
             _ = containerRegistry.Register<Interfaces.IClientPrinterModel, Models.ClientPrinterModel>();
 

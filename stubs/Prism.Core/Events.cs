@@ -1,19 +1,18 @@
 // Stand-in for Prism.Core's event aggregator (Prism.Events), which no package registry here serves.
 // Each published payload reaches every subscriber: on the publisher's thread, or, for
-// ThreadOption.UIThread, posted to the synchronization context the subscriber subscribed from.
+// ThreadOption.UIThread, posted to the synchronization context the aggregator was created on
+// (the subscriber's own context when the aggregator had none).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using System.Threading.Tasks;
 
 namespace Prism.Events
 {
     public enum ThreadOption
     {
         PublisherThread,
-        UIThread,
-        BackgroundThread
+        UIThread
     }
 
     public interface IEventAggregator
@@ -24,13 +23,14 @@ namespace Prism.Events
     public class EventAggregator : IEventAggregator
     {
         private readonly Dictionary<Type, EventBase> events = new Dictionary<Type, EventBase>();
+        private readonly SynchronizationContext synchronizationContext = SynchronizationContext.Current;
 
         public TEventType GetEvent<TEventType>() where TEventType : EventBase, new()
         {
             lock (events)
             {
                 if (!events.TryGetValue(typeof(TEventType), out var existing))
-                    events[typeof(TEventType)] = existing = new TEventType();
+                    events[typeof(TEventType)] = existing = new TEventType { SynchronizationContext = synchronizationContext };
                 return (TEventType)existing;
             }
         }
@@ -38,6 +38,7 @@ namespace Prism.Events
 
     public abstract class EventBase
     {
+        public SynchronizationContext SynchronizationContext { get; set; }
     }
 
     public class PubSubEvent<TPayload> : EventBase
@@ -61,7 +62,7 @@ namespace Prism.Events
             if (action == null)
                 throw new ArgumentNullException(nameof(action));
             lock (subscriptions)
-                subscriptions.Add(new Subscription { Action = action, ThreadOption = threadOption, Context = SynchronizationContext.Current });
+                subscriptions.Add(new Subscription { Action = action, ThreadOption = threadOption, Context = SynchronizationContext ?? SynchronizationContext.Current });
         }
 
         public void Unsubscribe(Action<TPayload> subscriber)
@@ -82,9 +83,6 @@ namespace Prism.Events
                 {
                     case ThreadOption.UIThread when subscription.Context != null:
                         subscription.Context.Post(_ => action(payload), null);
-                        break;
-                    case ThreadOption.BackgroundThread:
-                        Task.Run(() => action(payload));
                         break;
                     default:
                         action(payload);

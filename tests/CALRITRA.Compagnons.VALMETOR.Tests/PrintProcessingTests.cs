@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -14,7 +15,9 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
 {
     /// <summary>
     /// The real PrintProcessingService, created as App registers it, against the configuration-server
-    /// stand-in serving a folder the test writes; messages are answered as ShellViewModel does.
+    /// stand-in serving a folder the test writes; messages are answered as ShellViewModel does: the
+    /// aggregator is created on the UI thread, the subscription is made from a pool thread, and each
+    /// question is answered synchronously by the handler.
     /// </summary>
     [Collection("Moteur")]
     public class PrintProcessingTests : IDisposable
@@ -27,6 +30,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
         private readonly ServiceHost host;
         private readonly PrintProcessingService service;
         private readonly List<string> log = new List<string>();
+        private readonly UiThread ui = new UiThread();
         /// <summary>The user's answer: fills the message in, false leaves the question pending.</summary>
         private Func<IPrintProcessingMessage, bool> answer = m =>
         {
@@ -48,9 +52,9 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
                 "<ProcedureTraitement Nom='Manuelle'><Actions><Impression /></Actions></ProcedureTraitement>");
             host = global::ServerService.ConfigurationFolderService.Open(config, Address);
 
-            var eventAggregator = new EventAggregator();
+            var eventAggregator = ui.Run(() => new EventAggregator());
             service = new PrintProcessingService(eventAggregator, new PrintersService());
-            eventAggregator.GetEvent<PubSubEvent<IPrintProcessingMessage>>().Subscribe(Receive, ThreadOption.UIThread);
+            Task.Run(() => eventAggregator.GetEvent<PubSubEvent<IPrintProcessingMessage>>().Subscribe(Receive, ThreadOption.UIThread)).Wait();
             service.SetServiceParameters(Address, "", null, ActualPrintingMode.Never);
             service.StartBackgroundProcessing();
         }
@@ -65,18 +69,20 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
         private void Settings(string users) =>
             File.WriteAllText(Path.Combine(config, "settings.xml"), "<settings><authorizedUsers>" + users + "</authorizedUsers></settings>");
 
-        /// <summary>Logs reports and questions; a question is answered from another thread, as the UI thread would.</summary>
+        /// <summary>Logs reports and questions, and where a message arrived off the UI thread; answers questions.</summary>
         private void Receive(IPrintProcessingMessage message)
         {
             string entry = message is PrintProcessingReportMessage report ? (report.Type == PrintProcessingReportMessage.ReportType.Processing ? null : report.Type.ToString())
                          : !message.ExpectedReply ? null
-                         : message is PrintProcessingSelectPrinterMessage printer ? $"SelectPrinter {printer.PrinterName} {printer.Pages}"
+                         : message is PrintProcessingSelectPrinterMessage printer ? $"SelectPrinter {printer.PrinterName} {printer.Pages} {printer.PaperSize}"
                          : message is PrintProcessingSelectProceduresMessage procedures ? "SelectProcedures " + string.Join(",", procedures.Procedures.Select(p => p.Name))
                          : "Exception " + ((PrintProcessingExceptionMessage)message).Exception.Message;
+            if (Thread.CurrentThread != ui.Thread)
+                entry = "Off the UI thread: " + entry;
             if (entry != null)
                 lock (log) log.Add(entry);
-            if (message.ExpectedReply)
-                Task.Run(() => { if (answer(message)) service.PostReply(message); });
+            if (message.ExpectedReply && answer(message))
+                service.PostReply(message);
         }
 
         private string Post(string name, bool emf = true)
@@ -100,7 +106,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
             string job = Post("Facture 42");
 
             Until(() => Log().Contains("PrintingProcessed"));
-            Assert.Equal(new[] { "NewPrinting", "ProcedureStarted", "NewDocument", "ActionStarted", "SelectPrinter Compta 1", "ActionCompleted",
+            Assert.Equal(new[] { "NewPrinting", "ProcedureStarted", "NewDocument", "ActionStarted", "SelectPrinter Compta 1 -1", "ActionCompleted",
                                  "DocumentProcessed", "ProcedureCompleted", "SelectProcedures Manuelle", "PrintingProcessed" }, Log());
             Assert.True(Removed(job));
         }
@@ -137,18 +143,44 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
             Assert.Equal(new[] { "NewPrinting", "SelectProcedures Manuelle", "NewPrinting", "SelectProcedures Autre,Manuelle" }, Log());
         }
 
-        [Fact]
-        public void AbortEndsTheLoopWhileAQuestionIsPending()
+        [Theory]
+        [InlineData("Devis 47", "SelectProcedures Manuelle")]
+        [InlineData("Facture 47", "SelectPrinter Compta 1 -1")]
+        public void AbortEndsTheJobAndTheLoopWhileAQuestionIsPending(string name, string question)
         {
             answer = m => false;
-            Post("Devis 47");
-            Until(() => Log().Length == 2);
+            Post(name);
+            Until(() => Log().Contains(question));
+            string[] asked = Log();
 
             service.AbortBackgroundProcessing();
             Post("Facture 48");
 
-            Assert.False(SpinWait.SpinUntil(() => Log().Length > 2, 1000));
-            Assert.Equal(new[] { "NewPrinting", "SelectProcedures Manuelle" }, Log());
+            Assert.False(SpinWait.SpinUntil(() => Log().Length > asked.Length, 1000));
+            Assert.Equal(asked, Log());
+        }
+    }
+
+    /// <summary>A thread running what is posted to its synchronization context, as the program's UI thread does.</summary>
+    internal sealed class UiThread : SynchronizationContext
+    {
+        private readonly BlockingCollection<System.Action> work = new BlockingCollection<System.Action>();
+
+        public UiThread()
+        {
+            Thread = new Thread(() => { SetSynchronizationContext(this); foreach (var action in work.GetConsumingEnumerable()) action(); }) { IsBackground = true };
+            Thread.Start();
+        }
+
+        public Thread Thread { get; }
+
+        public override void Post(SendOrPostCallback d, object state) => work.Add(() => d(state));
+
+        public T Run<T>(Func<T> function)
+        {
+            var result = new TaskCompletionSource<T>();
+            Post(_ => result.SetResult(function()), null);
+            return result.Task.Result;
         }
     }
 }

@@ -274,6 +274,12 @@ namespace CALRITRA.Compagnons.VALMETOR.Localization {
             }
         }
         
+        public static string Update_ProxyServer {
+            get {
+                return ResourceManager.GetString("Update_ProxyServer", resourceCulture);
+            }
+        }
+        
         public static string Update_ProxyWindowTitle {
             get {
                 return ResourceManager.GetString("Update_ProxyWindowTitle", resourceCulture);

@@ -1138,6 +1138,10 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
 
         message = askClient(message) as PrintProcessingSelectPrinterMessage;
 
+        // A null reply, as sent by an abort, ends the job as an aborted one.
+        if (message == null) {
+          throw new AbortedPrintJobException();
+        }
         if (message.PrinterName == "") {
           result = ProcedureTraitement.InteractionRequestResult.Rejected;
         } else {

@@ -1025,20 +1025,8 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
             /// </summary>
             public Int16 dmPrintQuality;
 
-            /// <summary>
-            /// Position de la page.
-            /// </summary>
-            public POINTL dmPosition;
-
-            /// <summary>
-            /// Orientation de la page (avec échelle aussi?).
-            /// </summary>
-            public Int32 dmDisplayOrientation;
-
-            /// <summary>
-            /// Sortie fixe pour les impressions en couleur ou en monochrome.
-            /// </summary>
-            public Int32 dmDisplayFixedOutput;
+            // dmPosition, dmDisplayOrientation and dmDisplayFixedOutput are the display arm of
+            // the union that the eight printer fields above fill (16 bytes): they are not declared.
 
             /// <summary>
             /// Impression réalisée en couleur ou en monochrome.

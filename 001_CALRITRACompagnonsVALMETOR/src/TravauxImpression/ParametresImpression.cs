@@ -17,6 +17,9 @@ namespace CALRITRA.Compagnons.VALMETOR.TravauxImpression
         public ParametresImpression()
         {
             Orientation = OrientationImpression.Portrait;
+            TaillePapier = -1;
+            Largeur = -1;
+            Hauteur = -1;
             Copies = 1;
         }
 
@@ -26,17 +29,17 @@ namespace CALRITRA.Compagnons.VALMETOR.TravauxImpression
         public OrientationImpression Orientation { get; internal set; }
 
         /// <summary>
-        /// Format du papier (valeur DMPAPER_*, 9 pour A4).
+        /// Format du papier (valeur DMPAPER_*, 9 pour A4), -1 s'il n'est pas donné.
         /// </summary>
         public short TaillePapier { get; internal set; }
 
         /// <summary>
-        /// Largeur du papier en dixièmes de millimètre.
+        /// Largeur du papier en dixièmes de millimètre, -1 si elle n'est pas donnée.
         /// </summary>
         public int Largeur { get; internal set; }
 
         /// <summary>
-        /// Hauteur du papier en dixièmes de millimètre.
+        /// Hauteur du papier en dixièmes de millimètre, -1 si elle n'est pas donnée.
         /// </summary>
         public int Hauteur { get; internal set; }
 

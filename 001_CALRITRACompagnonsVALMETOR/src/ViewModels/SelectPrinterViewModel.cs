@@ -374,7 +374,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             // Transfer the GUI Data to the Message
             this.selectPrinterMessage.PrinterName = this.PrinterName;
             this.selectPrinterMessage.PrintProperties = this.printProperties;
-            this.selectPrinterMessage.Pages = this.Pages;
+            this.selectPrinterMessage.Pages = this.PrintAll ? "" : this.Pages;
 
             // Save the printer settings if they have been changed
             bool settingsHaveChanged = false;

@@ -451,6 +451,24 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             }
 
             /// -----------------------------------------------------------------------------
+            /// Installation de l'imprimante locale de copie
+            /// -----------------------------------------------------------------------------
+            if ((exception == null) && (quit == false))
+            {
+                try
+                {
+                    // Resolved on the UI thread, so the model's progress reports keep their order.
+                    this.clientPrinter = _containerProvider.Resolve<IClientPrinterModel>();
+                    this.eventAggregator.GetEvent<ClientPrinterInstallEvent>().Subscribe(this.ClientPrinterInstallationProgress, ThreadOption.UIThread);
+                    _ = this.clientPrinter.InstallAsync(Global.ClientPrinterName);
+                }
+                catch (Exception ex)
+                {
+                    exception = ex;
+                }
+            }
+
+            /// -----------------------------------------------------------------------------
             /// Update verification
             /// -----------------------------------------------------------------------------
             if ((exception == null) && (quit == false))
@@ -637,7 +655,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
                             {
                                 ((ProxyConnectionViewModel)viewProxyConnection.DataContext).Title = Messages.Update_ProxyWindowTitle;
 
-                                string description = (webResponse != null) & webResponse.Headers.AllKeys.Contains("Server") ? string.Format("Constantes.ConnexionProxy", webResponse.Headers["Server"]) : string.Empty;
+                                string description = (webResponse != null) & webResponse.Headers.AllKeys.Contains("Server") ? string.Format(Messages.Update_ProxyServer, webResponse.Headers["Server"]) : string.Empty;
                                 ((ProxyConnectionViewModel)viewProxyConnection.DataContext).Description = string.Format(Messages.Update_ProxyAuthenticationRequired, description);
 
                                 bool? result = viewProxyConnection.ShowDialog();
@@ -767,6 +785,12 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             else
             {
                 this.loggingService.Log(Global.UserApplicationLauncher, message);
+
+                PrintProcessingMailevaMessage mailevaMessage = message as PrintProcessingMailevaMessage;
+                if (mailevaMessage != null)
+                {
+                    this.mailevaService.RegisterRequest(mailevaMessage);
+                }
 
                 PrintProcessingReportMessage reportMessage = message as PrintProcessingReportMessage;
                 // Of all report messages, only PrintingProcessed ones can raise the notification,
