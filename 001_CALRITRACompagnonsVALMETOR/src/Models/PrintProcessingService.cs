@@ -972,7 +972,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
       }
       notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.ActionCompleted, Messages.PrintProcessing_ActionCompleted));
 
-      // Feeds the WithActionsPerformed printing mode.
+      // Feeds the NoPrintingPerformed printing mode.
       if (action.PrintingPerformed == true) {
         printingActionPerformed = true;
       }
@@ -1081,7 +1081,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
 
       if (interactionRequestSelectPrinter(procedure, printJob, pageFrom, pageTo, action, parameters, out res)) {
         // A rejected printer request also counts as a printing action performed, so the
-        // WithActionsPerformed mode will not print the job itself.
+        // NoPrintingPerformed mode will not print the job itself.
         if (res == ProcedureTraitement.InteractionRequestResult.Rejected) {
           printingActionPerformed = true;
         }
