@@ -116,7 +116,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
         {
             string job = Post("Facture 43", emf: false);
 
-            Until(() => Removed(job));
+            Until(() => Removed(job) && Log().Length == 1);
             Assert.Equal(new[] { "NewPrinting" }, Log());
         }
 
