@@ -105,6 +105,19 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
         }
 
         [Fact]
+        public async Task ClientPrinterInstallRunsAgainOnceEndedAndAfterAnAbort()
+        {
+            using (var clientPrinter = new ClientPrinterModel(new PrintersService(), new EventAggregator()))
+            {
+                await clientPrinter.InstallAsync("VALMETOR");
+                await clientPrinter.InstallAsync("VALMETOR");
+
+                clientPrinter.AbortInstall();
+                await clientPrinter.InstallAsync("VALMETOR");
+            }
+        }
+
+        [Fact]
         public void InteractionRequestRaisesItsEventWithTheContextAndTheCallback()
         {
             var request = new InteractionRequest<Notification>();
@@ -119,7 +132,12 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
             Assert.Same(notification, calledBack);
         }
 
-        private class Model : ClientModel { public string Directory { get; set; } }
+        private class Model : ClientModel
+        {
+            public string Directory { get; set; }
+
+            public void RaiseAllChanged() => RaisePropertyChanged(null);
+        }
 
         [Fact]
         public void SetPropertyErrorSetsAndAnEmptyMessageClears()
@@ -129,6 +147,9 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
             model.SetPropertyError(() => model.Directory, "Dossier non défini");
             Assert.True(model.HasErrors);
             Assert.Equal(new[] { "Dossier non défini" }, model.GetErrors(nameof(Model.Directory)).Cast<string>());
+            // A null name, meaning every property changed, is skipped by the validation.
+            model.RaiseAllChanged();
+            Assert.True(model.HasErrors);
 
             model.SetPropertyError(() => model.Directory, string.Empty);
             Assert.False(model.HasErrors);

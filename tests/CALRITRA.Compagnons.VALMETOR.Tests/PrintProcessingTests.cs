@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.ServiceModel;
 using System.Threading;
 using System.Threading.Tasks;
@@ -141,6 +142,19 @@ namespace CALRITRA.Compagnons.VALMETOR.Tests
 
             Until(() => Removed(job) && Log().Length == 4);
             Assert.Equal(new[] { "NewPrinting", "SelectProcedures Manuelle", "NewPrinting", "SelectProcedures Autre,Manuelle" }, Log());
+        }
+
+        [Fact]
+        public void PasswordDroppedBySettingTheParametersAgainIsNoLongerUsed()
+        {
+            var password = new SecureString();
+            password.AppendChar('x');
+            service.SetServiceParameters(Address, "", password, ActualPrintingMode.Never);
+            service.SetServiceParameters(Address, "", null, ActualPrintingMode.Never);
+            string job = Post("Devis 49");
+
+            Until(() => Removed(job) && Log().Length == 2);
+            Assert.Equal(new[] { "NewPrinting", "SelectProcedures Manuelle" }, Log());
         }
 
         [Theory]

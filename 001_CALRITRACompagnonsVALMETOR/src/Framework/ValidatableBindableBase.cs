@@ -111,7 +111,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Framework
 
             // Properties that cannot be found by reflection, such as a null or empty name, are
             // skipped.
-            var propertyInfo = this.GetType().GetProperty(e.PropertyName);
+            var propertyInfo = this.GetType().GetProperty(e.PropertyName ?? string.Empty);
             if (propertyInfo == null)
                 return;
 

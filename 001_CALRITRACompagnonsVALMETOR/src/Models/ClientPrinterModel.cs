@@ -74,11 +74,18 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
                 throw new ArgumentException(Localization.Messages.ArgumentException_IsNullOrEmpty, "printerName");
             }
 
-            // Only one installation per instance; the field is cleared in install_ProgressChanged
-            // once the task has completed.
-            if (this.installationTask != null)
+            // Only one installation at a time per instance; a completed task no longer counts,
+            // whether or not install_ProgressChanged has cleared the field yet.
+            if (this.installationTask != null && !this.installationTask.IsCompleted)
             {
                 throw new Exception(Localization.Messages.ClientPrinter_InstallationAlreadyRunning);
+            }
+
+            // A source cancelled by AbortInstall is replaced, so the new installation can run.
+            if (this.cancellationTokenSource.IsCancellationRequested)
+            {
+                this.cancellationTokenSource.Dispose();
+                this.cancellationTokenSource = new CancellationTokenSource();
             }
 
             return this.installationTask = this.printersService.InstallClientPrinterAsync(printerName, this.cancellationTokenSource.Token, this.installationProgress);

@@ -296,9 +296,10 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
         // impersonation.
         localSecurityContextAccount = securityContextAccount;
         if (localSecurityContextPassword != null) {
-          // The previous password is disposed here and again in Dispose, so the caller hands over
-          // ownership of the SecureString it passes.
+          // The previous password is disposed here, and the one kept is disposed in Dispose, so
+          // the caller hands over ownership of the SecureString it passes.
           localSecurityContextPassword.Dispose();
+          localSecurityContextPassword = null;
         }
         if (securityContextPassword != null) {
           localSecurityContextPassword = securityContextPassword;
@@ -313,7 +314,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
     public void StartBackgroundProcessing() {
       // Parameters must be set before starting. Calling again once started does nothing.
       if (string.IsNullOrEmpty(uriServerService)) {
-        throw new ArgumentException("uriServerService", Messages.ArgumentException_IsNullOrEmpty);
+        throw new ArgumentException(Messages.ArgumentException_IsNullOrEmpty, "uriServerService");
       }
 
       if (processTask != null) {
@@ -954,7 +955,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
     private void procedure_ActionInProgress(ProcedureTraitement procedure, TravailImpression printJob, int pageFrom, int pageTo, Action action, string message) {
       if (messageContext.Actions.Count > 0) {
         // Progress is attached to the last action started, and only if one exists.
-        messageContext.Actions.Last().ProgressMessages.Add(DateTime.Now.ToString("ddMMyyyyhhmmssmmmfffffff") + " " + message);
+        messageContext.Actions.Last().ProgressMessages.Add(DateTime.Now.ToString("ddMMyyyyHHmmssfffffff") + " " + message);
       }
       notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.Processing, message));
     }
@@ -1174,8 +1175,9 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
     ///   The cancellation is questioned.
     /// </summary>
     private bool procedure_CancellationQuestioned() {
-      // Polled by running procedures. It becomes true once AbortBackgroundProcessing has run.
-      return cancellationTokenSource.IsCancellationRequested;
+      // Polled by running procedures. It becomes true once AbortBackgroundProcessing has run, and
+      // stays true once Dispose has released the source.
+      return cancellationTokenSource?.IsCancellationRequested ?? true;
     }
 
     #endregion

@@ -265,7 +265,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
         public bool ShowPrinterConfigurationDialogBox(string printerName, ref byte[] devmode)
         {
             // A blank or whitespace-only name is rejected, as well as null.
-            if (printerName == null || printerName.Trim() == "") throw new ArgumentException("printerName", Localization.Messages.ArgumentException_IsNullOrEmpty);
+            if (printerName == null || printerName.Trim() == "") throw new ArgumentException(Localization.Messages.ArgumentException_IsNullOrEmpty, "printerName");
 
             //Dat pointers
             IntPtr bufferIn = IntPtr.Zero, bufferOut = IntPtr.Zero;
@@ -346,7 +346,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
         /// <returns>Configuration de l'imprimante donnée.</returns>
         public byte[] GetDefaultPrinterConfiguration(string printerName)
         {
-            if (printerName == null || printerName.Trim() == "") throw new ArgumentException("printerName", Localization.Messages.ArgumentException_IsNullOrEmpty);
+            if (printerName == null || printerName.Trim() == "") throw new ArgumentException(Localization.Messages.ArgumentException_IsNullOrEmpty, "printerName");
 
             byte[] buffer = null;
 
@@ -428,7 +428,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
         /// <param name="devmode">Configuration sur laquelle travailler.</param>
         public short GetCopiesFromDevMode(byte[] devmode)
         {
-            if (devmode == null) throw new ArgumentException("devmode", Localization.Messages.ArgumentException_IsNull);
+            if (devmode == null) throw new ArgumentException(Localization.Messages.ArgumentException_IsNull, "devmode");
 
             //Copier les bytes en mémoire non gérée
             IntPtr buffer = Marshal.AllocHGlobal(devmode.Length);
@@ -452,7 +452,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
         /// <returns>True si la configuration demande un collationnement, false si ce n'est pas le cas.</returns>
         public bool GetCopiesCollateFromDevMode(byte[] devmode)
         {
-            if (devmode == null) throw new ArgumentException("devmode", Localization.Messages.ArgumentException_IsNull);
+            if (devmode == null) throw new ArgumentException(Localization.Messages.ArgumentException_IsNull, "devmode");
 
             //Copier les bytes en mémoire non gérée
             IntPtr buffer = Marshal.AllocHGlobal(devmode.Length);
@@ -475,7 +475,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
         /// <returns>True en mode portrait, false en mode paysage.</returns>
         public bool GetOrientationFromDevMode(byte[] devmode)
         {
-            if (devmode == null) throw new ArgumentException("devmode", Localization.Messages.ArgumentException_IsNull);
+            if (devmode == null) throw new ArgumentException(Localization.Messages.ArgumentException_IsNull, "devmode");
 
             //Copier les bytes en mémoire non gérée
             IntPtr buffer = Marshal.AllocHGlobal(devmode.Length);
@@ -498,7 +498,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
         /// <param name="copies">Nombre de copies &gt0.</param>
         public void SetCopiesToDevMode(byte[] devmode, short copies)
         {
-            if (devmode == null) throw new ArgumentException("devmode", Localization.Messages.ArgumentException_IsNull);
+            if (devmode == null) throw new ArgumentException(Localization.Messages.ArgumentException_IsNull, "devmode");
 
             //Copier les bytes en mémoire non gérée
             IntPtr buffer = Marshal.AllocHGlobal(devmode.Length);
@@ -532,7 +532,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
         /// <param name="copiesCollate">True pour collationnement, false sinon.</param>
         public void SetCopiesCollateToDevMode(byte[] devmode, bool copiesCollate)
         {
-            if (devmode == null) throw new ArgumentException("devmode", Localization.Messages.ArgumentException_IsNull);
+            if (devmode == null) throw new ArgumentException(Localization.Messages.ArgumentException_IsNull, "devmode");
 
             //Copier les bytes en mémoire non gérée
             IntPtr buffer = Marshal.AllocHGlobal(devmode.Length);
@@ -566,7 +566,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
         /// <param name="orientation">True pour portrait, false sinon.</param>
         public void SetOrientationToDevMode(byte[] devmode, bool orientation)
         {
-            if (devmode == null) throw new ArgumentException("devmode", Localization.Messages.ArgumentException_IsNull);
+            if (devmode == null) throw new ArgumentException(Localization.Messages.ArgumentException_IsNull, "devmode");
 
             //Copier les bytes en mémoire non gérée
             IntPtr buffer = Marshal.AllocHGlobal(devmode.Length);
@@ -602,7 +602,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
         /// <param name="paperLength">Champ dmPaperLength (ou -1 pour ne pas utiliser).</param>
         public void SetPaperSizeToDevMode(byte[] devmode, short paperSize, short paperWidth, short paperLength)
         {
-            if (devmode == null) throw new ArgumentException("devmode", Localization.Messages.ArgumentException_IsNull);
+            if (devmode == null) throw new ArgumentException(Localization.Messages.ArgumentException_IsNull, "devmode");
 
             //Copier les bytes en mémoire non gérée
             IntPtr buffer = Marshal.AllocHGlobal(devmode.Length);
@@ -648,8 +648,8 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
         public int PrintPrintingJob(string printerName, byte[] devmode, string pages, int numberOfFirstPage, TravailImpression printingJob)
         {
             // A blank printer name is rejected before any native resource is allocated.
-            if (printerName == null || printerName.Trim() == "") throw new ArgumentException("printerName", Localization.Messages.ArgumentException_IsNullOrEmpty);
-            if (printingJob == null) throw new ArgumentException("printingJob", Localization.Messages.ArgumentException_IsNull);
+            if (printerName == null || printerName.Trim() == "") throw new ArgumentException(Localization.Messages.ArgumentException_IsNullOrEmpty, "printerName");
+            if (printingJob == null) throw new ArgumentException(Localization.Messages.ArgumentException_IsNull, "printingJob");
 
             //Dat pointer
             IntPtr pointerDevMode = IntPtr.Zero;

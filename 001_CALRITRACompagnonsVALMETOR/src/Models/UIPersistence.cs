@@ -42,7 +42,11 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
                     memoryStream.Position = 0;
                     using (var decompressionStream = new GZipStream(memoryStream, CompressionMode.Decompress))
                     {
-                        decompressionStream.Read(unzippedData, 0, dataLength);
+                        // Read may return fewer bytes than asked, so it is called until the
+                        // layout is complete or the stream ends.
+                        int read = 0, count;
+                        while (read < dataLength && (count = decompressionStream.Read(unzippedData, read, dataLength - read)) > 0)
+                            read += count;
                     }
                 }
                 return unzippedData;

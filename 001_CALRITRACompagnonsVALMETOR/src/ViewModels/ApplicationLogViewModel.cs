@@ -85,7 +85,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             {
                 // A value equal to EventsFrom is dropped silently, so the range never collapses to
                 // a single instant through this setter.
-                if (value != this.EventsFrom) { _ = this.SetProperty(ref this.eventsTo, value); }
+                if (value != this.EventsFrom) { _ = this.SetProperty(ref this.eventsTo, value); this.RaisePropertyChanged("EventsToTime"); }
             }
         }
 

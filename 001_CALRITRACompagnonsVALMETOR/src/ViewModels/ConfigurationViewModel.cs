@@ -69,6 +69,9 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             AutomaticActualPrinterName      = Global.Configuration.AutomaticActualPrinting ? Global.Configuration.DefaultPrinterName : "";
             automaticAutualPrinterIsVisible = Global.Configuration.AutomaticActualPrinting;
 
+            // Created before the sender setters, which raise it when the stored address is
+            // incomplete.
+            MailevaSenderErrorInteractionRequest = new InteractionRequest<Notification> ();
             MailevaUser                      = Global.Configuration.Maileva.User;
             // Both password fields start equal, so the user field starts with no mismatch error.
             mailevaPassword                  = Global.Configuration.Maileva.Password;
@@ -81,7 +84,6 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             MailevaSenderAddressLine6        = Global.Configuration.Maileva.SenderAddressLine6;
             MailevaSenderCountry             = Global.Configuration.Maileva.SenderCountry;
             MailevaSenderCountryCode         = Global.Configuration.Maileva.SenderCountryCode;
-            MailevaSenderErrorInteractionRequest = new InteractionRequest<Notification> ();
 
             // Created here so the reads below and the comparisons in Validate need no null check;
             // this changes the shared configuration object even if the dialog is cancelled.
@@ -1086,6 +1088,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
 
                 MailevaDirectory = dialog.SelectedPath;
             }
+            dialog.Dispose();
         }
 
         #endregion

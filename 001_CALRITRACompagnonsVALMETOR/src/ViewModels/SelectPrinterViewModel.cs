@@ -103,9 +103,9 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
                 if (this.PrinterName == "" || !printersService.IsPrinterInstalled(this.PrinterName))
                 {
                     string defaultPrinterName = this.printersService.GetDefaultPrinter();
-                    // If there is no system default printer and no installed printer either,
-                    // installedPrinters[0] throws.
-                    this.PrinterName = defaultPrinterName != "" ? defaultPrinterName : this.installedPrinters[0];
+                    // If there is no system default printer and no installed printer either, the
+                    // name stays empty.
+                    this.PrinterName = defaultPrinterName != "" ? defaultPrinterName : this.installedPrinters.FirstOrDefault() ?? "";
                     this.printProperties = null;
                 }
 
@@ -283,7 +283,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             {
                 _ = this.SetProperty(ref this.printAll, value);
                 // PrintAll and PrintPages are kept opposite through both setters.
-                _ = this.SetProperty(ref this.printPages, !value);
+                _ = this.SetProperty(ref this.printPages, !value, nameof(this.PrintPages));
             }
         }
 
@@ -293,7 +293,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             set
             {
                 _ = this.SetProperty(ref this.printPages, value);
-                _ = this.SetProperty(ref this.printAll, !value);
+                _ = this.SetProperty(ref this.printAll, !value, nameof(this.PrintAll));
             }
         }
 
