@@ -313,7 +313,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
                 Int32 result = PrintersService.DocumentProperties(handle.ToInt32(), 0, printerName, bufferOut, bufferIn, mode);
 
                 //Déterminer si la fonction a échoué
-                if (result <= 0) throw Marshal.GetExceptionForHR(Marshal.GetHRForLastWin32Error()); ;
+                if (result <= 0) throw Marshal.GetExceptionForHR(Marshal.GetHRForLastWin32Error());
 
                 // IDOK means the user confirmed the dialog. When the dialog is cancelled, false is
                 // returned and the devmode reference stays unchanged.
@@ -676,7 +676,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
             float offsetH = 0F, offsetV = 0F;
 
             //Rectangle utilisé
-            RectangleF ritkRect = new RectangleF(0, 0, 0, 0);
+            RectangleF pageBounds = new RectangleF(0, 0, 0, 0);
 
             //Nombre de pages lues
             int pageCount = 0;
@@ -748,7 +748,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
                         // minus top, so bounds 10, 20, 2110, 2990 give a 2100 x 2970 rectangle.
                         // Only the first page is read this way, and the rectangle then sizes every
                         // later page.
-                        ritkRect = new RectangleF(BitConverter.ToInt32(page.Donnees, 8), BitConverter.ToInt32(page.Donnees, 12), BitConverter.ToInt32(page.Donnees, 16) - BitConverter.ToInt32(page.Donnees, 8), BitConverter.ToInt32(page.Donnees, 20) - BitConverter.ToInt32(page.Donnees, 12));
+                        pageBounds = new RectangleF(BitConverter.ToInt32(page.Donnees, 8), BitConverter.ToInt32(page.Donnees, 12), BitConverter.ToInt32(page.Donnees, 16) - BitConverter.ToInt32(page.Donnees, 8), BitConverter.ToInt32(page.Donnees, 20) - BitConverter.ToInt32(page.Donnees, 12));
                     }
 
                     //Déterminer si la page fait partie de la liste fournie
@@ -807,8 +807,8 @@ namespace CALRITRA.Compagnons.VALMETOR.Models
                         float w, h;
 
                         //Contenir l'image de la taille de la zone d'impression
-                        w = ((ritkRect.Width == 0 ? img.Width : ritkRect.Width) / img.HorizontalResolution) * 100;
-                        h = ((ritkRect.Height == 0 ? img.Height : ritkRect.Height) / img.VerticalResolution) * 100;
+                        w = ((pageBounds.Width == 0 ? img.Width : pageBounds.Width) / img.HorizontalResolution) * 100;
+                        h = ((pageBounds.Height == 0 ? img.Height : pageBounds.Height) / img.VerticalResolution) * 100;
                         // The image is shrunk only when one side is larger than the visible clip
                         // area. Otherwise it is drawn at its full native size.
                         if (w > g.VisibleClipBounds.Width || h > g.VisibleClipBounds.Height)
