@@ -356,20 +356,20 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
             Exception exception = null;
             TravailImpression printJob = null;
             string path = "";
-            string dir = "";
+            string baseName = "";
             try {
               path = Path.GetDirectoryName(fileName);
-              dir = Path.GetFileNameWithoutExtension(fileName);
+              baseName = Path.GetFileNameWithoutExtension(fileName);
               notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.NewPrinting,
-                           string.Format(Messages.PrintProcessing_NewPrinting, dir)));
+                           string.Format(Messages.PrintProcessing_NewPrinting, baseName)));
               //NB : on recherche le fichier emf pour s'assurer que la lecture démarre avec des fichiers complets
-              string fn = path + @"\" + dir + ".emf";
+              string fn = path + @"\" + baseName + ".emf";
               // A job is processed only if its .emf file exists and is not empty. Otherwise the
               // whole set of files is treated as incomplete and deleted.
               if (!File.Exists(fn) || new FileInfo(fn).Length == 0) {
                 // il y a un any dans les fichiers, mais il n'y a pas l'emf. 
                 // => on supprime les fichiers
-                foreach (string f in Directory.GetFiles(path, dir + ".*", SearchOption.TopDirectoryOnly)) {
+                foreach (string f in Directory.GetFiles(path, baseName + ".*", SearchOption.TopDirectoryOnly)) {
                   File.Delete(f);
                 }
                 // `continue` in a do-while jumps to the `while (loop)` test. Since loop is false
@@ -387,8 +387,8 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
               impersonate();
            
               notifyClient(new PrintProcessingReportMessage(messageContext, PrintProcessingReportMessage.ReportType.Processing,
-                         string.Format(Messages.PrintProcessing_OpenPrintintJob, dir)));
-              printJob = new TravailImpression(path, dir);
+                         string.Format(Messages.PrintProcessing_OpenPrintintJob, baseName)));
+              printJob = new TravailImpression(path, baseName);
               messageContext.PrintingDateTime = printJob.DateHeure;
               messageContext.PrintingName = printJob.Nom;
               messageContext.PrintingUser = printJob.Utilisateur;
@@ -545,8 +545,8 @@ namespace CALRITRA.Compagnons.VALMETOR.Models {
             if (!loop) {
               //dans tous les cas, on supprime les fichiers de notre dossier qui ont le même nom que le fichier que nous avons traité
               try {
-                if (path != "" && dir != "") {
-                  foreach (string f in Directory.GetFiles(path, dir + ".*", SearchOption.TopDirectoryOnly)) {
+                if (path != "" && baseName != "") {
+                  foreach (string f in Directory.GetFiles(path, baseName + ".*", SearchOption.TopDirectoryOnly)) {
                     File.Delete(f);
                   }
                 }
