@@ -42,30 +42,30 @@ namespace CALRITRA.Compagnons.VALMETOR
         {
             // Only the logger is shared. Every other registration gives a new instance on each
             // resolve.
-            _ = containerRegistry.RegisterSingleton<Compagnons.Logging.ILogger, Compagnons.Framework.TraceLogger>();
-            _ = containerRegistry.Register<Interfaces.IMailevaService, Models.Maileva.MailevaService>();
-            _ = containerRegistry.Register<Interfaces.IPrintersService, Models.PrintersService>();
-            _ = containerRegistry.Register<Interfaces.ILoggingService, Models.LoggingService>();
-            _ = containerRegistry.RegisterSingleton<Interfaces.IPrintProcessingService, Models.PrintProcessingService>();
-            _ = containerRegistry.Register<Framework.UI.IViewFactory, Framework.UI.ViewFactory>();
-            _ = containerRegistry.Register<Interfaces.IClientPrinterModel, Models.ClientPrinterModel>();
+            containerRegistry.RegisterSingleton<Compagnons.Logging.ILogger, Compagnons.Framework.TraceLogger>();
+            containerRegistry.Register<Interfaces.IMailevaService, Models.Maileva.MailevaService>();
+            containerRegistry.Register<Interfaces.IPrintersService, Models.PrintersService>();
+            containerRegistry.Register<Interfaces.ILoggingService, Models.LoggingService>();
+            containerRegistry.RegisterSingleton<Interfaces.IPrintProcessingService, Models.PrintProcessingService>();
+            containerRegistry.Register<Framework.UI.IViewFactory, Framework.UI.ViewFactory>();
+            containerRegistry.Register<Interfaces.IClientPrinterModel, Models.ClientPrinterModel>();
 
-            _ = containerRegistry.Register<System.Windows.Window, Views.ApplicationLogView>("ApplicationLog");
-            _ = containerRegistry.Register<System.Windows.Window, Views.ConfigurationView>("Configuration");
-            _ = containerRegistry.Register<System.Windows.Window, Views.ExceptionView>("Exception");
-            _ = containerRegistry.Register<System.Windows.Window, Views.ProxyConnectionView>("ProxyConnection");
-            _ = containerRegistry.Register<System.Windows.Window, Views.SelectPrinterView>("SelectPrinter");
-            _ = containerRegistry.Register<System.Windows.Window, Views.SelectProceduresView>("SelectProcedures");
+            containerRegistry.Register<System.Windows.Window, Views.ApplicationLogView>("ApplicationLog");
+            containerRegistry.Register<System.Windows.Window, Views.ConfigurationView>("Configuration");
+            containerRegistry.Register<System.Windows.Window, Views.ExceptionView>("Exception");
+            containerRegistry.Register<System.Windows.Window, Views.ProxyConnectionView>("ProxyConnection");
+            containerRegistry.Register<System.Windows.Window, Views.SelectPrinterView>("SelectPrinter");
+            containerRegistry.Register<System.Windows.Window, Views.SelectProceduresView>("SelectProcedures");
 
             // These keys must match the view-model keys below. The same window types are
             // registered again under print-processing keys, and each is paired with its own view
             // model.
-            _ = containerRegistry.Register<System.Windows.Window, Views.ExceptionView>("PrintProcessingExceptionMessage");
-            _ = containerRegistry.Register<System.Windows.Window, Views.SelectPrinterView>("PrintProcessingSelectPrinterMessage");
-            _ = containerRegistry.Register<System.Windows.Window, Views.SelectProceduresView>("PrintProcessingSelectProceduresMessage");
-            _ = containerRegistry.Register<Interfaces.IPrintProcessingMessageViewModel, ViewModels.ExceptionViewModel>("PrintProcessingExceptionMessage");
-            _ = containerRegistry.Register<Interfaces.IPrintProcessingMessageViewModel, ViewModels.SelectPrinterViewModel>("PrintProcessingSelectPrinterMessage");
-            _ = containerRegistry.Register<Interfaces.IPrintProcessingMessageViewModel, ViewModels.SelectProceduresViewModel>("PrintProcessingSelectProceduresMessage");
+            containerRegistry.Register<System.Windows.Window, Views.ExceptionView>("PrintProcessingExceptionMessage");
+            containerRegistry.Register<System.Windows.Window, Views.SelectPrinterView>("PrintProcessingSelectPrinterMessage");
+            containerRegistry.Register<System.Windows.Window, Views.SelectProceduresView>("PrintProcessingSelectProceduresMessage");
+            containerRegistry.Register<Interfaces.IPrintProcessingMessageViewModel, ViewModels.ExceptionViewModel>("PrintProcessingExceptionMessage");
+            containerRegistry.Register<Interfaces.IPrintProcessingMessageViewModel, ViewModels.SelectPrinterViewModel>("PrintProcessingSelectPrinterMessage");
+            containerRegistry.Register<Interfaces.IPrintProcessingMessageViewModel, ViewModels.SelectProceduresViewModel>("PrintProcessingSelectProceduresMessage");
         }
 
         protected override void InitializeShell(System.Windows.Window shell)

@@ -66,7 +66,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             get => this.eventsFrom;
             set
             {
-                _ = this.SetProperty(ref this.eventsFrom, value);
+                this.SetProperty(ref this.eventsFrom, value);
                 this.RaisePropertyChanged("EventsFromTime");
             }
         }
@@ -85,7 +85,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             {
                 // A value equal to EventsFrom is dropped silently, so the range never collapses to
                 // a single instant through this setter.
-                if (value != this.EventsFrom) { _ = this.SetProperty(ref this.eventsTo, value); this.RaisePropertyChanged("EventsToTime"); }
+                if (value != this.EventsFrom) { this.SetProperty(ref this.eventsTo, value); this.RaisePropertyChanged("EventsToTime"); }
             }
         }
 

@@ -87,7 +87,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             {
                 // Any assignment clears the password, including one with an unchanged account,
                 // since this line runs whether or not SetProperty reports a change.
-                _ = this.SetProperty(ref this.proxyAccount, value);
+                this.SetProperty(ref this.proxyAccount, value);
                 // [ProxyConnection] Clear the password field at each proxy account change
                 this.ProxyPassword = string.Empty;
             }

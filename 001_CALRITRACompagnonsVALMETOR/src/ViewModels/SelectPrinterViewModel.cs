@@ -211,7 +211,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
 
                 // The field is set after the properties are loaded, so observers see the new name
                 // with the properties already matching it.
-                _ = this.SetProperty(ref this.printerName, value);
+                this.SetProperty(ref this.printerName, value);
             }
         }
 
@@ -268,7 +268,7 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             get => this.pages;
             set
             {
-                _ = this.SetProperty(ref this.pages, value.Trim());
+                this.SetProperty(ref this.pages, value.Trim());
                 // Only the field of the matching flag is set, without notifying, and the other
                 // flag is left as it was.
                 if (this.pages == string.Empty) { this.printAll = true; }
@@ -281,9 +281,9 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             get => this.printAll;
             set
             {
-                _ = this.SetProperty(ref this.printAll, value);
+                this.SetProperty(ref this.printAll, value);
                 // PrintAll and PrintPages are kept opposite through both setters.
-                _ = this.SetProperty(ref this.printPages, !value, nameof(this.PrintPages));
+                this.SetProperty(ref this.printPages, !value, nameof(this.PrintPages));
             }
         }
 
@@ -292,8 +292,8 @@ namespace CALRITRA.Compagnons.VALMETOR.ViewModels
             get => this.printPages;
             set
             {
-                _ = this.SetProperty(ref this.printPages, value);
-                _ = this.SetProperty(ref this.printAll, !value, nameof(this.PrintAll));
+                this.SetProperty(ref this.printPages, value);
+                this.SetProperty(ref this.printAll, !value, nameof(this.PrintAll));
             }
         }
 
