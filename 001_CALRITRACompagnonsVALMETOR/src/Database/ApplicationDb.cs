@@ -172,7 +172,7 @@ namespace CALRITRA.Compagnons.VALMETOR.Database
 				// it (Event, Batch), or that name plus "s" (the derived PrintProcessingEvent's own
 				// table gives PrintProcessingEvents); a property declared on a base type uses the
 				// base type's name. With no match the property is skipped.
-				EntityType entityType = entityTypes.Where(e => e.Name == property.DeclaringType.Name || e.Name == property.DeclaringType.Name + "s").Select(e => e).FirstOrDefault();
+				EntityType entityType = entityTypes.Where(e => e.Name == property.DeclaringType.Name || e.Name == property.DeclaringType.Name + "s").FirstOrDefault();
 				if (entityType != null)
 				{
 					EdmProperty edmProperty = entityType.Properties.Where(p => p.Name == property.Name).FirstOrDefault();
