@@ -126,7 +126,7 @@ namespace CALRITRA.Compagnons.VALMETOR
             // does not match this pattern and no exception is raised.
             Regex regex = new Regex(@"{""erreur"":{""msg"":""(?<message>[^""]*)""}}", RegexOptions.Singleline);
             if (regex.IsMatch(response.Content))
-                throw new Exception(regex.Match(response.Content).Groups["message"].Value.ToString());
+                throw new Exception(regex.Match(response.Content).Groups["message"].Value);
         }
 
         /// <summary>
