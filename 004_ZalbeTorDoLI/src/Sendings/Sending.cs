@@ -6,8 +6,7 @@ namespace ZalbeTor.DoLI.Sendings
     public class Sending
     {
         /// <summary>
-        /// CreateSendingInput repeats the value 128 literally, so changing this limit does not
-        /// change that check.
+        /// Limit of CreateSendingInput.Name.
         /// </summary>
         public const int MaxNameLength = 128;
     }

@@ -21,9 +21,9 @@ namespace ZalbeTor.DoLI.Sendings.Dto
         public Guid? DocumentClassId { get; set; }
 
         /// <summary>
-        /// Literal 128, equal to Sending.MaxNameLength but not tied to it.
+        /// Limited to Sending.MaxNameLength, 128 characters.
         /// </summary>
-        [MaxLength(128)]
+        [MaxLength(Sending.MaxNameLength)]
         public string Name { get; set; }
 
         /// <summary>
