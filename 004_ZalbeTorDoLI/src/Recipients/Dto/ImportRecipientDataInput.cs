@@ -15,7 +15,7 @@ namespace ZalbeTor.DoLI.Recipients.Dto
         public string DataToImport { get; set; }
 
         [Required]
-        [MaxLength(64)]
+        [MaxLength(Recipient.MaxIdentifierLength)]
         public string Identifier { get; set; }
 
         [StringLength(256)]
