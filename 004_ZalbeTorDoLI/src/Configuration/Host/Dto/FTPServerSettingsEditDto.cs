@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using Abp.Auditing;
+using ZalbeTor.DoLI.SendingsServices;
 
 namespace ZalbeTor.DoLI.Configuration.Host.Dto
 {
@@ -11,7 +12,7 @@ namespace ZalbeTor.DoLI.Configuration.Host.Dto
         /// <summary>
         /// Host names are limited to 128 characters, and proxy credentials to 32.
         /// </summary>
-        [MaxLength(128)]
+        [MaxLength(FTPServer.MaxHostLength)]
         [Required]
         public string Host { get; set; }
 
@@ -30,7 +31,7 @@ namespace ZalbeTor.DoLI.Configuration.Host.Dto
 
         public int TimeOut { get; set; }
 
-        [MaxLength(128)]
+        [MaxLength(FTPServer.MaxHostLength)]
         public string ProxyHost { get; set; }
 
         /// <summary>
@@ -38,11 +39,11 @@ namespace ZalbeTor.DoLI.Configuration.Host.Dto
         /// </summary>
         public int ProxyPort { get; set; }
 
-        [MaxLength(32)]
+        [MaxLength(FTPServer.MaxUserNameLength)]
         public string ProxyUserName { get; set; }
 
         [DisableAuditing]
-        [MaxLength(32)]
+        [MaxLength(FTPServer.MaxPasswordLength)]
         public string ProxyPassword { get; set; }
     }
 }
