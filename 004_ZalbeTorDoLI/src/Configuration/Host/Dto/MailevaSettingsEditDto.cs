@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using Abp.Auditing;
+using ZalbeTor.DoLI.SendingsServices;
 
 namespace ZalbeTor.DoLI.Configuration.Host.Dto
 {
@@ -11,12 +12,12 @@ namespace ZalbeTor.DoLI.Configuration.Host.Dto
         /// <summary>
         /// Customer code and password are each limited to 32 characters.
         /// </summary>
-        [MaxLength(32)]
+        [MaxLength(MailevaService.MaxCustomerCodeLength)]
         [Required]
         public string CustomerCode { get; set; }
 
         [DisableAuditing]
-        [MaxLength(32)]
+        [MaxLength(MailevaService.MaxPasswordLength)]
         [Required]
         public string Password { get; set; }
 
