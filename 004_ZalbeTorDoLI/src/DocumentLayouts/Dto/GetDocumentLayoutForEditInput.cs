@@ -7,7 +7,7 @@ namespace ZalbeTor.DoLI.DocumentLayouts.Dto
     /// </summary>
     public class GetDocumentLayoutForEditInput : NullableIdDto
     {
-        public System.Nullable<System.Guid> DocumentClassId { get; set; }
+        public System.Guid? DocumentClassId { get; set; }
 
         public GetDocumentLayoutForEditInput() { }
     }
